@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// One instance for the whole run: opens scenes by name. Level k's scene is "Level" + k in three
+/// digits.
+/// </summary>
+public class Application : MonoBehaviour
+{
+    public static Application Instance;
+    private const int levelsCount = 76;
+
+    void Awake()
+    {
+        if (Instance != null && Instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        Instance = this;
+        DontDestroyOnLoad(gameObject);
+    }
+
+    public void changeScene(string sceneName)
+    {
+        SceneManager.LoadScene(sceneName);
+    }
+
+    public static int getLevelsCount()
+    {
+        return levelsCount;
+    }
+
+    public string getLevelById(int id)
+    {
+        return "Level" + id.ToString("000");
+    }
+}
