@@ -68,7 +68,9 @@ public abstract class Play
         Host.frame();
     }
 
-    protected static Vector2 screen(GameObject go) => Camera.main.WorldToScreenPoint(go.transform.position);
+    protected static Vector2 screen(GameObject go) => screen(go.transform.position);
+
+    protected static Vector2 screen(Vector3 world) => Camera.main.WorldToScreenPoint(world);
 
     protected static void press(Vector2 at)
     {
@@ -86,6 +88,18 @@ public abstract class Play
     {
         press(screen(go));
         release(screen(go));
+    }
+
+    /// <summary>Presses at from, moves the held finger to to over a few frames, releases there.</summary>
+    protected static void drag(Vector2 from, Vector2 to, int steps = 4)
+    {
+        press(from);
+        for (int i = 1; i <= steps; i++)
+        {
+            Host.setMouse(from + (to - from) * (i / (float)steps), true);
+            Host.frame();
+        }
+        release(to);
     }
 
     protected static void wait(float seconds) => Host.run(seconds);
