@@ -3,100 +3,66 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public abstract class UITweener : MonoBehaviour
+public abstract class UITweener<T> : MonoBehaviour
 {
     public float duration;
+    public T from, to;
     float elapsed;
 
-    protected abstract void apply(float factor);
+    protected abstract T value { get; set; }
+    protected abstract T lerp(float factor);
 
-    protected static T begin<T>(GameObject go, float duration) where T : UITweener
+    // One tween of a kind per object; a new Begin restarts it, and duration 0 lands at once.
+    protected static W begin<W>(GameObject go, float duration, T to) where W : UITweener<T>
     {
-        T tween = go.GetComponent<T>() ?? go.AddComponent<T>();
+        W tween = go.GetComponent<W>() ?? go.AddComponent<W>();
         tween.duration = duration;
         tween.elapsed = 0;
+        tween.from = tween.value;
+        tween.to = to;
         tween.enabled = duration > 0;
+        if (duration <= 0) tween.value = to;
         return tween;
-    }
-
-    // Called by Begin once the tween knows its ends: duration 0 lands at once.
-    protected void play()
-    {
-        if (duration <= 0) apply(1);
     }
 
     void Update()
     {
         elapsed += Time.deltaTime;
-        apply(Mathf.Min(1, elapsed / duration));
+        value = elapsed >= duration ? to : lerp(elapsed / duration);
         if (elapsed >= duration) enabled = false;
     }
 }
 
-public class TweenPosition : UITweener
+public class TweenPosition : UITweener<Vector3>
 {
-    public Vector3 from, to;
-    protected override void apply(float f) => transform.localPosition = f >= 1 ? to : Vector3.Lerp(from, to, f);
-
-    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
-    {
-        var t = begin<TweenPosition>(go, duration);
-        t.from = go.transform.localPosition;
-        t.to = pos;
-        t.play();
-        return t;
-    }
+    protected override Vector3 value { get => transform.localPosition; set => transform.localPosition = value; }
+    protected override Vector3 lerp(float f) => Vector3.Lerp(from, to, f);
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos) => begin<TweenPosition>(go, duration, pos);
 }
 
-public class TweenRotation : UITweener
+public class TweenRotation : UITweener<Quaternion>
 {
-    public Quaternion from, to;
-    protected override void apply(float f) => transform.localRotation = f >= 1 ? to : Quaternion.Slerp(from, to, f);
-
-    public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
-    {
-        var t = begin<TweenRotation>(go, duration);
-        t.from = go.transform.localRotation;
-        t.to = rot;
-        t.play();
-        return t;
-    }
+    protected override Quaternion value { get => transform.localRotation; set => transform.localRotation = value; }
+    protected override Quaternion lerp(float f) => Quaternion.Slerp(from, to, f);
+    public static TweenRotation Begin(GameObject go, float duration, Quaternion rot) => begin<TweenRotation>(go, duration, rot);
 }
 
-public class TweenScale : UITweener
+public class TweenScale : UITweener<Vector3>
 {
-    public Vector3 from, to;
-    protected override void apply(float f) => transform.localScale = f >= 1 ? to : Vector3.Lerp(from, to, f);
-
-    public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
-    {
-        var t = begin<TweenScale>(go, duration);
-        t.from = go.transform.localScale;
-        t.to = scale;
-        t.play();
-        return t;
-    }
+    protected override Vector3 value { get => transform.localScale; set => transform.localScale = value; }
+    protected override Vector3 lerp(float f) => Vector3.Lerp(from, to, f);
+    public static TweenScale Begin(GameObject go, float duration, Vector3 scale) => begin<TweenScale>(go, duration, scale);
 }
 
-public class TweenColor : UITweener
+public class TweenColor : UITweener<Color>
 {
-    public Color from, to;
-
-    protected override void apply(float f)
+    protected override Color value
     {
-        var sprite = GetComponent<SpriteRenderer>();
-        if (sprite != null) sprite.color = Color.Lerp(from, to, f);
+        get => GetComponent<SpriteRenderer>()?.color ?? to;
+        set { var sprite = GetComponent<SpriteRenderer>(); if (sprite != null) sprite.color = value; }
     }
-
-    public static TweenColor Begin(GameObject go, float duration, Color color)
-    {
-        var t = begin<TweenColor>(go, duration);
-        var sprite = go.GetComponent<SpriteRenderer>();
-        t.from = sprite != null ? sprite.color : color;
-        t.to = color;
-        t.play();
-        return t;
-    }
+    protected override Color lerp(float f) => Color.Lerp(from, to, f);
+    public static TweenColor Begin(GameObject go, float duration, Color color) => begin<TweenColor>(go, duration, color);
 }
 
 public class UILabel : MonoBehaviour
