@@ -14,7 +14,8 @@ public class Application : MonoBehaviour
     {
         if (Instance != null && Instance != this)
         {
-            Destroy(gameObject);
+            // Only this component goes: the scene's other managers on the object stay.
+            Destroy(this);
             return;
         }
         Instance = this;

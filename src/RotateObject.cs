@@ -22,16 +22,17 @@ public class RotateObject : MonoBehaviour {
     public IEnumerator rotate(GameObject go, float angle, float lerpTime)
     {
         var _timeStartedLerping = Time.unscaledTime;
+        var _startAngle = go.transform.eulerAngles.z;
         float timeSinceStarted = Time.unscaledTime - _timeStartedLerping;
         float percentage = timeSinceStarted / lerpTime;
         while (true)
         {
             timeSinceStarted = Time.unscaledTime - _timeStartedLerping;
             percentage = timeSinceStarted / lerpTime;
-            // Lerps from the current angle on every step and feeds that result to Rotate as a
-            // delta, so the turn grows each frame instead of ending at angle.
-            float lerpValue = Mathf.Lerp(go.transform.eulerAngles.z, go.transform.eulerAngles.z + angle, percentage);
-            go.transform.Rotate(new Vector3(0, 0, lerpValue));
+            // Lerps from the start angle and turns by what is left to that value, so the turn
+            // ends at angle.
+            float lerpValue = Mathf.Lerp(_startAngle, _startAngle + angle, percentage);
+            go.transform.Rotate(new Vector3(0, 0, lerpValue - go.transform.eulerAngles.z));
             if (percentage >= 1)
             {
                 break;
