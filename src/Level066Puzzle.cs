@@ -159,7 +159,7 @@ public class Level066Puzzle : MonoBehaviour
                 {
                     controller.clickAudio.Play();
                     isTruePos = true;
-                    arrColliders[i].transform.parent.gameObject.GetComponent<Level066Puzzle>().isTruePos = true;
+                    arrColliders[i].GetComponent<Level066PuzzleCollider>().collisedObj.transform.parent.gameObject.GetComponent<Level066Puzzle>().isTruePos = true;
                     arrColliders[i].transform.parent = controller.gameObject.transform;
                     this.gameObject.transform.parent = arrColliders[i].transform;
                     arrColliders[i].transform.position = arrColliders[i].GetComponent<Level066PuzzleCollider>().collisedObj.transform.position;
