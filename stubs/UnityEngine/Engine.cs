@@ -202,6 +202,8 @@ namespace UnityEngine
             Input.mouse = Input.mouseBefore = false;
             Input.acceleration = Vector3.zero;
             Time.timeScale = 1;
+            Time.time = Time.unscaledTime = Time.deltaTime = 0;
+            Time.frameCount = 0;
             Application.platform = RuntimePlatform.WindowsPlayer;
             SceneManager.pending = null;
             SceneManager.active = new SceneManagement.Scene();

@@ -479,7 +479,7 @@ public class Room007Tests : Play
         tap(katana);
         Assert.Null(GameObject.Find("slot").GetComponent<InventorySlot>().get());
         for (int i = 0; i < 4; i++) drag(screen(katana), screen(katana) + new Vector2(100, 0));
-        wait(0.2f);
+        wait(0.25f);
         Assert.True(!pol.activeSelf && katana.GetComponent<Animator>().enabled);
         tap(katana);
         Assert.Equal(katana, GameObject.Find("Inventory").GetComponent<Inventory>().getActiveEntity());
