@@ -320,9 +320,9 @@ public class Room020Tests : Play
     public void oneWrongColourKeepsItShut()
     {
         load("Level020", build);
+        tapTo(2, 1);
         tapTo(0, 0);
         tapTo(1, 1);
-        tapTo(2, 1);
         tap(pictures[2]); // onto its colour and at once past it
         tap(pictures[2]);
         wait(3);
