@@ -158,8 +158,9 @@ public class Level025Circle : MonoBehaviour
         {
             if (!col.gameObject.GetComponent<Level025Point>().isCollised)
             {
-                // Within 0.1 of the piece means the piece is resting on this point.
-                if (Vector3.Distance(col.gameObject.transform.localPosition, gameObject.transform.localPosition) < 0.1f)
+                // Within 0.1 of the piece in the plane means the piece is resting on this point; z is
+                // left out, as a resting piece lies 0.1 in front of its point.
+                if (Vector2.Distance(col.gameObject.transform.localPosition, gameObject.transform.localPosition) < 0.1f)
                 {
                     currentPoint = col.gameObject;
                 }
