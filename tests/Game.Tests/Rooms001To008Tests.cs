@@ -536,7 +536,8 @@ public class Room008Tests : Play
     {
         load("Level008", build);
         foreach (var tile in tiles) tile.transform.rotation = Quaternion.Euler(0, 0, quarters(tile) * 90);
-        foreach (var tile in tiles)
+        // The short tile goes first, so it is away from 0 while the others are turned.
+        foreach (var tile in tiles.Reverse())
         {
             int q = quarters(tile), taps = 4 - q - (tile == tiles[8] ? shortOnLast : 0);
             for (int i = 1; i <= taps; i++) turn(tile, q + i);

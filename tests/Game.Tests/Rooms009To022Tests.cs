@@ -320,7 +320,9 @@ public class Room020Tests : Play
     public void oneWrongColourKeepsItShut()
     {
         load("Level020", build);
-        tapTo(2, 1);
+        // Quick taps bring the last picture to colour 1 before any check runs, so it is never
+        // right while the others are.
+        for (int n = (5 - get<int>(pictures[2].GetComponent<Level020Image>(), "colorIndex")) % 4; n > 0; n--) tap(pictures[2]);
         tapTo(0, 0);
         tapTo(1, 1);
         tap(pictures[2]); // onto its colour and at once past it
