@@ -143,11 +143,30 @@ public class Room027Tests : Play
     }
 }
 
-public class Room029Tests : Play
+// Rooms 029 and 037: a swipe as the scene's swipe collider sends it: each ball's probe reaches
+// its next cell, goes back after 0.15 s, then the ball steps onto that cell.
+public abstract class BallRoom : Play
+{
+    protected GameObject[] balls;
+
+    protected void swipe(System.Action swipe, params GameObject[] next)
+    {
+        void touch(bool enter) { for (int i = 0; i < next.Length; i++) Host.trigger(balls[i], next[i], enter); }
+        swipe();
+        Host.frame();
+        touch(true);
+        wait(0.16f);
+        touch(false);
+        wait(0.1f);
+        touch(true);
+    }
+}
+
+public class Room029Tests : BallRoom
 {
     Exit door;
     Level029Controller controller;
-    GameObject[] balls, cells;
+    GameObject[] cells;
     GameObject menu;
 
     // Two balls side by side, each with a hole to its left; right of the lower one is a red cell.
@@ -173,20 +192,6 @@ public class Room029Tests : Play
         }).ToArray();
         cells = new[] { make("lunka", -1, 0, room), make("lunka", -1, 1, room), make("red_cell", 1, 0, room) };
         foreach (var cell in cells) add<BoxCollider2D>(cell);
-    }
-
-    // The swipe as the scene's swipe collider sends it: each probe reaches its next cell, goes
-    // back after 0.15 s, then the ball steps onto that cell.
-    void swipe(System.Action swipe, params GameObject[] next)
-    {
-        void touch(bool enter) { for (int i = 0; i < next.Length; i++) Host.trigger(balls[i], next[i], enter); }
-        swipe();
-        Host.frame();
-        touch(true);
-        wait(0.16f);
-        touch(false);
-        wait(0.1f);
-        touch(true);
     }
 
     [Fact]
@@ -409,11 +414,11 @@ public class Room036Tests : Play
     }
 }
 
-public class Room037Tests : Play
+public class Room037Tests : BallRoom
 {
     Exit door;
     Level037Controller controller;
-    GameObject[] balls, holes;
+    GameObject[] holes;
 
     // One row: lunka_1, ball_1, lunka_2, ball_2; each ball fits the hole of its number.
     void build()
@@ -436,20 +441,6 @@ public class Room037Tests : Play
             add<BoxCollider2D>(make("centerCollider", x, 0, ball)).gameObject.SetActive(false);
             return ball;
         }).ToArray();
-    }
-
-    // The swipe as the scene's swipe collider sends it: ball_1's probe reaches the given hole and
-    // goes back after 0.15 s, then the ball steps onto it.
-    void swipe(System.Action swipe, params GameObject[] next)
-    {
-        void touch(bool enter) { for (int i = 0; i < next.Length; i++) Host.trigger(balls[i], next[i], enter); }
-        swipe();
-        Host.frame();
-        touch(true);
-        wait(0.16f);
-        touch(false);
-        wait(0.1f);
-        touch(true);
     }
 
     [Fact]
