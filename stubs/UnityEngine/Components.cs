@@ -13,7 +13,6 @@ namespace UnityEngine
     public class SpriteRenderer : Behaviour
     {
         public Color color = Color.white;
-        public Sprite sprite;
         public int sortingOrder;
     }
 
@@ -29,7 +28,6 @@ namespace UnityEngine
         int playedFrame = -1;
         /// <summary>Stand-in only: how often it was started.</summary>
         public int playCount;
-        public AudioClip clip;
         public bool isPlaying => playedFrame == Time.frameCount;
         public void Play() { playCount++; playedFrame = Time.frameCount; }
         public void PlayOneShot(AudioClip clip) => Play();
@@ -159,7 +157,6 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
     }
 
@@ -180,7 +177,7 @@ namespace UnityEngine
         // Rays along z only, as a camera looking at the 2D scene casts them.
         public static RaycastHit[] RaycastAll(Ray ray) => Object.FindObjectsOfType<BoxCollider>()
             .Where(b => b.isActiveAndEnabled)
-            .Select(b => (box: b, c: b.transform.transformPoint(b.center), e: Vector3.Scale(b.size, b.transform.lossyScale) * 0.5f))
+            .Select(b => (box: b, c: b.transform.position, e: Vector3.Scale(b.size, b.transform.lossyScale) * 0.5f))
             .Where(x => Math.Abs(ray.origin.x - x.c.x) <= Math.Abs(x.e.x) && Math.Abs(ray.origin.y - x.c.y) <= Math.Abs(x.e.y) && x.c.z + Math.Abs(x.e.z) >= ray.origin.z)
             .Select(x => new RaycastHit { collider = x.box, distance = Math.Max(0, x.c.z - Math.Abs(x.e.z) - ray.origin.z) }).ToArray();
     }

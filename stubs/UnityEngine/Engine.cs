@@ -45,7 +45,7 @@ namespace UnityEngine
             co.resumeAt = Time.time;
             co.waitFixed = false;
             co.frame = Time.frameCount;
-            if (!co.routine.MoveNext()) { co.done = true; coroutines.Remove(co); return; }
+            if (!co.routine.MoveNext()) { coroutines.Remove(co); return; }
             if (co.routine.Current is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
             co.waitFixed = co.routine.Current is WaitForFixedUpdate;
         }

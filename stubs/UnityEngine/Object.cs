@@ -211,8 +211,6 @@ namespace UnityEngine
         public bool CompareTag(string t) => gameObject.tag == t;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-            gameObject.SendMessage(methodName, value, options);
     }
 
     public class Behaviour : Component
@@ -267,7 +265,6 @@ namespace UnityEngine
 
         public Vector3 lossyScale => parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl);
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
 
         internal Vector3 transformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
 
@@ -320,7 +317,7 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal float resumeAt;
         internal int frame;
-        internal bool waitFixed, done;
+        internal bool waitFixed;
     }
 
     public class YieldInstruction { }
