@@ -24,6 +24,7 @@ public class Application : MonoBehaviour
 
     public void changeScene(string sceneName)
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene(sceneName);
     }
 

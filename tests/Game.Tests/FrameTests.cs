@@ -217,6 +217,28 @@ public class GameMenuTests : FramePlay
         restartLevel005(S.Unavailable);
         Assert.Equal("MainMenu", scene);
     }
+
+    [Fact]
+    public void aRoomLeftFromTheMenuAndContinuedIsNotPaused()
+    {
+        Settings settings = null;
+        GameObject back = null;
+        Exit door = null;
+        Host.registerScene("MainMenu", () => { frameObjects(); with<ButtonContinue>("ButtonContinue", 0, 0); });
+        open("Level001", () =>
+        {
+            door = exit();
+            settings = menuButton();
+            back = with<ButtonBack>("back", 0, 0, settings.menu).gameObject;
+        });
+        tap(settings.gameObject);
+        tap(back);
+        tap(GameObject.Find("ButtonContinue"));
+        Assert.Equal("Level001", scene);
+        door.openDelayed_05();
+        wait(0.6f);
+        Assert.True(door.isOpen);
+    }
 }
 
 public class DoorTests : FramePlay
