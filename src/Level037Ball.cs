@@ -15,7 +15,7 @@ public class Level037Ball : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        startPos = transform.position;
+        startPos = transform.localPosition;
         startScale = transform.localScale;
         controller = FindObjectOfType<Level037Controller>().GetComponent<Level037Controller>();
     }
@@ -24,7 +24,7 @@ public class Level037Ball : MonoBehaviour
     /// Restores the position and scale recorded in Start.
     /// </summary>
     public void toStartPos(){
-        transform.position = startPos;
+        transform.localPosition = startPos;
         transform.localScale = startScale;
         isTruePos = false;
     }

@@ -456,10 +456,19 @@ public class Room037Tests : BallRoom
         Assert.True(door.isOpen);
     }
 
+    // The board starts small and off centre; its zoom grows it after the balls' Start.
     [Fact]
     public void aWrongHoleResetsAllBalls()
     {
-        load("Level037", build);
+        load("Level037", () =>
+        {
+            build();
+            controller.transform.position = new Vector3(1, -1);
+            controller.transform.localScale = new Vector3(0.5f, 0.5f, 1);
+        });
+        controller.deskCol = make("deskCol");
+        controller.scaleMinigame();
+        wait(0.35f);
         swipe(controller.swipeRight, holes[1]);
         wait(0.5f);
         Assert.True(balls[0].transform.position == new Vector3(0, 0));
