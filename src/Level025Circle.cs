@@ -134,7 +134,7 @@ public class Level025Circle : MonoBehaviour
         {
             controller.bigCollider.SetActive(false);
             controller.disableColliders();
-            Invoke("enablePointCollider", 0.1f);
+            Invoke("enablePointCollider", 0.23f);
         }
 
         // Parks the probe at (5, 5) so it cannot overlap points until the next jump.

@@ -9,8 +9,9 @@ public class Room025Tests : Play
     Level025Controller controller;
     GameObject[] points;
     GameObject probe;
+    string[] names = { "point0", "point1", "pointCenter" };
 
-    // A row of three points on the desk, the empty centre last as the controller needs. The pieces
+    // A row of points on the desk, the empty centre last as the controller needs. The pieces
     // are copies of a prefab that a DragListener moves; the probe waits off the desk.
     void build()
     {
@@ -20,7 +21,7 @@ public class Room025Tests : Play
         controller = add<Level025Controller>(room);
         controller.magicAudio = controller.clickAudio = add<AudioSource>(room);
         controller.desk = make("desk", 0, 0, room);
-        controller.arrEmptyCells = points = new[] { "point0", "point1", "pointCenter" }.Select((n, i) =>
+        controller.arrEmptyCells = points = names.Select((n, i) =>
         {
             var point = make(n, i * 0.5f - 0.5f, 0, controller.desk);
             add<CircleCollider2D>(point).radius = 0.1f;
@@ -84,6 +85,42 @@ public class Room025Tests : Play
         Assert.True(piece.transform.localPosition == new Vector3(-0.5f, 0, -0.1f));
         Assert.True(controller.arrCircles[1].activeSelf);
         Assert.True(points[2].GetComponent<CircleCollider2D>().enabled);
+    }
+
+    // Two empty points right of the pieces. A point is touched by a piece within 0.2 of it,
+    // and only while its collider is on.
+    [Fact]
+    public void aPieceSentBackOverAnEmptyPointLeavesItFree()
+    {
+        names = new[] { "point0", "point1", "pointCenter", "pointCenter2" };
+        load("Level025", build);
+        var (jumper, piece) = (controller.arrCircles[0], controller.arrCircles[1]);
+        var marks = points.Select(p => p.GetComponent<Level025Point>()).ToArray();
+        void rest() { Host.trigger(jumper, points[0]); Host.trigger(piece, points[1]); }
+        rest();
+        press(screen(new Vector3(0.3f, 0))); // clear of the other piece
+        Host.trigger(piece, points[3]);
+        Host.setMouse(screen(new Vector3(1.3f, 0)), true);
+        Host.frame();
+        release(screen(new Vector3(1.3f, 0)));
+        Host.trigger(probe, points[2]);
+        for (int i = 0; i < 20; i++)
+        {
+            wait(0.02f);
+            if (points[2].GetComponent<CircleCollider2D>().enabled && Mathf.Abs(piece.transform.localPosition.x - 0.5f) < 0.2f)
+                Host.trigger(piece, points[2]);
+        }
+        rest();
+        Assert.Equal(new[] { true, true, false, false }, marks.Select(m => m.isCollised));
+        press(screen(jumper));
+        Host.trigger(jumper, points[2]);
+        Host.setMouse(screen(points[2]), true);
+        Host.frame();
+        release(screen(points[2]));
+        Host.trigger(probe, points[1]);
+        wait(0.4f);
+        Assert.False(piece.activeSelf);
+        Assert.True(jumper.transform.localPosition == new Vector3(0.5f, 0, -0.1f));
     }
 }
 
