@@ -14,7 +14,7 @@ public class Level002Controller : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        TweenColor.Begin(key, 0f, new Color(0f, 0f, 0f, 255f));
+        TweenColor.Begin(key, 0f, new Color(0f, 0f, 0f, 1f));
     }
 
     public void clickPost()

@@ -103,6 +103,8 @@ public class Level003Controller : MonoBehaviour
         if(!isHasKata) { return; }
         touchDownX = pos.x;
         touchDownY = pos.y;
+        touchDragX = pos.x;
+        touchDragY = pos.y;
         // The screen point is converted at z 0 and flattened to z 0, so empty follows the finger
         // in world space.
         Vector3 v =  Camera.main.ScreenToWorldPoint(new Vector3(pos.x, pos.y, 0));

@@ -113,6 +113,13 @@ public class Level006Brevno : MonoBehaviour
             }
         }
     }  
+    void OnTriggerExit2D(Collider2D col)
+    {
+        if(col.gameObject.name.Contains("brevno_collider"))
+        {
+            isCollision = false;
+        }
+    }
     public void openDoor()
     {
         toolbox.GetComponent<AudioSource>().Play();

@@ -20,6 +20,8 @@ public class Level036Desk : MonoBehaviour
     }
 
     void OnTouchDown(Vector2 pos){
+        // Without this reset, a later plain tap would reuse the old drag end point.
+        isDragged = false;
         touchDownPosX = pos.x;
         touchDownPosY = pos.y;
     }
@@ -48,7 +50,6 @@ public class Level036Desk : MonoBehaviour
                 if(touchDownPosY - touchDownUpY > 40f) {ballController.isSwipeBottom = true; descAudio.Play(); isRunning = true; return;}
             }
          }
-        // Without this reset, a later plain tap would reuse the old drag end point.
         isDragged = false;
     }
     // Update is called once per frame

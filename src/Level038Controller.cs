@@ -24,15 +24,15 @@ public class Level038Controller : MonoBehaviour
         currentPass += figura.name;
         // Each click must keep currentPass a prefix of password. Names are compared as plain text,
         // so the object names must match exactly.
-        if(password.Substring(0, currentPass.Length) == currentPass){
+        if(password.StartsWith(currentPass, System.StringComparison.Ordinal)){
             TweenColor.Begin(figura, 0.1f, Color.blue);
             magicAudio.Play();
             if(password == currentPass){
                 for(int i = 0; i < arrFiguresOnDoor.Length; i++){
                     // Alpha 0 makes the door figures vanish.
                     TweenColor.Begin(arrFiguresOnDoor[i], 0.1f, new Color32(255, 255, 255, 0));
-                    Invoke("openDoor", 0.5f);
                 }
+                Invoke("openDoor", 0.5f);
                 
             }
         }

@@ -27,11 +27,11 @@ public class Level042Hex : MonoBehaviour
     }
     private void OnTriggerExit2D(Collider2D col)
     {
-        // Leaving clears isCollised only for the cell that was recorded. collisedObj itself stays
-        // set, and the caller checks it for null.
+        // Leaving clears isCollised and collisedObj only for the cell that was recorded.
         if (col.gameObject.name.Contains("hexagon1600") && collisedObj == col.gameObject)
         {
             isCollised = false;
+            collisedObj = null;
         }
     }
 

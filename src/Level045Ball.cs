@@ -120,7 +120,7 @@ public class Level045Ball : MonoBehaviour {
         {
             Invoke("checkFinish", 0.2f);
             // Snaps onto the hole; checkFinish then runs 0.2 s later.
-            TweenPosition.Begin(gameObject, 0, new Vector3(col.gameObject.transform.position.x, col.gameObject.transform.localPosition.y, transform.position.z));
+            TweenPosition.Begin(gameObject, 0, new Vector3(col.gameObject.transform.localPosition.x, col.gameObject.transform.localPosition.y, transform.localPosition.z));
         }
         if(col.gameObject.name.Contains("point"))
         {

@@ -21,7 +21,7 @@ public class Level047Desk : MonoBehaviour {
         controller.clockAudio.Play();
         // At 300 degrees the tween goes to 359.9 so it does not wrap backwards. rotate then snaps
         // the angle to exactly 0, e.g. 300 → 359.9 → 0.
-        if (Mathf.Abs(gameObject.transform.eulerAngles.z + 60) == 360)
+        if (Mathf.Abs(gameObject.transform.eulerAngles.z + 60 - 360) < 1)
         {
             TweenRotation.Begin(gameObject, 0.2f, Quaternion.Euler(new Vector3(0, 0, gameObject.transform.eulerAngles.z + 59.9f)));
             Invoke("rotate", 0.25f);

@@ -14,6 +14,7 @@ public class Level048FinishCollider : MonoBehaviour {
     }
     public bool isCollised;
     public string finishColor;
+    GameObject collisedObj;
 
 	// Use this for initialization
 	void Start () {
@@ -27,12 +28,13 @@ public class Level048FinishCollider : MonoBehaviour {
         if(col.gameObject.name.Contains(finishColor))
         {
             isCollised = true;
+            collisedObj = col.gameObject;
         }
     }
 
     private void OnTriggerExit2D(Collider2D col)
     {
-        if(col.gameObject.name.Contains(finishColor))
+        if(col.gameObject.name.Contains(finishColor) && collisedObj == col.gameObject)
         {
             isCollised = false;
         }

@@ -150,13 +150,12 @@ public class Level050Ball : MonoBehaviour
             return;
         }
 
-        // Duration grows in steps with distance, e.g. moveDistance 1 and distance 3 gives 0.2 s; a
-        // distance of exactly twice moveDistance falls into the 0.3 s branch.
+        // Duration grows in steps with distance, e.g. moveDistance 1 and distance 3 gives 0.2 s.
         if (distance < controller.moveDistance * 2)
         {
             movetime = 0.1f;
         }
-        else if (distance > controller.moveDistance * 2 && distance < controller.moveDistance * 4)
+        else if (distance >= controller.moveDistance * 2 && distance < controller.moveDistance * 4)
         {
             movetime = 0.2f;
         }

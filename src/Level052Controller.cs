@@ -111,7 +111,6 @@ public class Level052Controller : MonoBehaviour
         if (ballIndex == arrAllBalls.Count)
         {
             CancelInvoke();
-            isFinish = true;
             Invoke("finish", 0.2f);
             return;
         }
@@ -142,6 +141,12 @@ public class Level052Controller : MonoBehaviour
 
     void finish()
     {
+        // The last arrow has landed by now; if it failed, its restart goes ahead.
+        if (currentBall.GetComponent<Level052Knife>().isFail || currentBall.GetComponent<Level052Knife>().isCollised)
+        {
+            return;
+        }
+        isFinish = true;
         magicAudio.Play();
         colorCircle.GetComponent<Animator>().enabled = false;
         Invoke("hideColorCircle", 0.7f);
@@ -177,6 +182,7 @@ public class Level052Controller : MonoBehaviour
             arrAllBalls[i].transform.parent = ballContainer.transform;
             arrAllBalls[i].GetComponent<Level052Knife>().isCollised = false;
             arrAllBalls[i].GetComponent<Level052Knife>().isFail = false;
+            arrAllBalls[i].transform.Find("arrow_part").GetComponent<BoxCollider2D>().enabled = true;
             arrAllBalls[i].transform.localPosition = arrAllBalls[i].GetComponent<Level052Knife>().startPos;
             arrAllBalls[i].transform.rotation = arrAllBalls[i].GetComponent<Level052Knife>().startRot;
         }

@@ -65,6 +65,7 @@ public class Level052Knife : MonoBehaviour
                 {
                     return;
                 }
+                isFail = true;
                 TweenPosition.Begin(gameObject, 0, new Vector3(0, col.gameObject.transform.position.y - 0.2f, transform.position.z));
                 transform.parent = col.gameObject.transform;
 

@@ -35,6 +35,7 @@ public class Level059Circle : MonoBehaviour
     }
     
     void OnTouchDown(Vector2 pos){
+        nullLastColide();
         // Lifts the dragged circle one unit toward the camera so it draws above the others while
         // moving.
         gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.localPosition.z-1);

@@ -52,10 +52,8 @@ public class Level059Controller : MonoBehaviour
             } else if (arrObj[i].gameObject.Equals(obj2)){
                 arrObj[i] = obj1.GetComponent<Level059Circle>();
             } 
-            // This sits inside the loop, so one checkFinish is queued per element, nine for each
-            // swap.
-            Invoke("checkFinish",0.5f);
         }
+        Invoke("checkFinish",0.5f);
     }
 
     public void deactivateColider(){

@@ -87,8 +87,6 @@ public class Level061Cell : MonoBehaviour
         currentPoint.setTouchedCell(null);
         currentPoint.setColor(pointColr.grey);
 
-        // Orange and magenta have no branch here, so releasing on an unfinished orange or magenta
-        // cell does not clear it.
         if (currentColor == pointColr.green && !currentPoint.getLevelController().completeGreen) {
             currentPoint.getLevelController().resetPointWithColor(pointColr.green);
         } if (currentColor == pointColr.red && !currentPoint.getLevelController().completeRed) {
@@ -99,6 +97,10 @@ public class Level061Cell : MonoBehaviour
             currentPoint.getLevelController().resetPointWithColor(pointColr.pink);
         } if (currentColor == pointColr.blue && !currentPoint.getLevelController().completeBlue) {
             currentPoint.getLevelController().resetPointWithColor(pointColr.blue);
+        } if (currentColor == pointColr.orange && !currentPoint.getLevelController().completeOrange) {
+            currentPoint.getLevelController().resetPointWithColor(pointColr.orange);
+        } if (currentColor == pointColr.magenta && !currentPoint.getLevelController().completeMagenta) {
+            currentPoint.getLevelController().resetPointWithColor(pointColr.magenta);
         }
     }
 

@@ -72,7 +72,7 @@ public class Level061CurrentPoint : MonoBehaviour
                         currentColor = Level061Cell.pointColr.grey;
                         controller.magicAudio.Play();
                     }
-                } else {
+                } else if (currentColor != Level061Cell.pointColr.grey) {
                     // Touching a different colour wipes both paths: the one being drawn and the
                     // one hit.
                     getLevelController().resetPointWithColor(currentColor);

@@ -48,8 +48,8 @@ public class Level065Objects : MonoBehaviour
         else
         {
             isStartPos = false;
-            // The item snaps onto its matching spot. collisedObj holds whichever qualifying
-            // collider entered last.
+            // The item snaps onto its matching spot, which a numbered object entered while over it
+            // does not replace in collisedObj.
             if (isCollisedWithTreePos)
             {
                 TweenPosition.Begin(this.gameObject, 0.2f, collisedObj.transform.localPosition);
@@ -67,7 +67,7 @@ public class Level065Objects : MonoBehaviour
         if (col.gameObject.name == "01" || col.gameObject.name == "02" || col.gameObject.name == "03" || col.gameObject.name == "04" || col.gameObject.name == "05" || col.gameObject.name == "06" || col.gameObject.name == "07")
         {
             isCollised = true;
-            collisedObj = col.gameObject;
+            if (!isCollisedWithTreePos) collisedObj = col.gameObject;
         }
         if (col.gameObject.name == "desk")
         {

@@ -22,7 +22,7 @@ public class Level067Controller : MonoBehaviour
         for (int i = 0; i < arrColliders.Length; i++)
         {
             arrColliders[i].GetComponent<BoxCollider2D>().enabled = enable;
-            if (!this.enabled)
+            if (!enable)
             {
                 arrColliders[i].GetComponent<Line067Collider>().isTrueLine = false;
             }

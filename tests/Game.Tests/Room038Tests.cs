@@ -59,4 +59,13 @@ public class Room038Tests : Play
         wait(2);
         Assert.False(GameObject.Find("Exit").GetComponent<Exit>().isOpen);
     }
+
+    [Fact]
+    public void aFigureTappedPastTheWholeSequenceResetsTheEntry()
+    {
+        load("Level038", build);
+        foreach (var figure in figures) tap(figure);
+        tap(figures[0]);
+        Assert.Equal(1, controller.errorAudio.playCount);
+    }
 }

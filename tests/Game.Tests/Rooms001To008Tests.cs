@@ -444,6 +444,20 @@ public class Room006Tests : Play
         Assert.True(logs[0].transform.position == new Vector3(-1.5f, -3) && slots[0].activeSelf);
         Assert.True(logs[0].GetComponent<DragListener>().isTouch && logs[0].GetComponent<BoxCollider2D>().enabled);
     }
+
+    [Fact]
+    public void aLogDraggedOverTheSlotAndAwayReturns()
+    {
+        load("Level006", build);
+        press(screen(logs[0]));
+        Host.setMouse(screen(slots[0]), true);
+        Host.frame();
+        Host.trigger(logs[0], slots[0]);
+        Host.trigger(logs[0], slots[0], false);
+        release(screen(new Vector3(2, 0)));
+        wait(0.5f);
+        Assert.True(logs[0].transform.position == new Vector3(-1.5f, -3) && slots[0].activeSelf);
+    }
 }
 
 public class Room007Tests : Play

@@ -449,6 +449,17 @@ public class Room036Tests : Play
         Assert.True(ball.transform.localPosition == new Vector3(1.6f, 0));
         Assert.False(desk.GetComponent<Level036Desk>().isRunning);
     }
+
+    [Fact]
+    public void aTapAfterASwipeLeavesTheBall()
+    {
+        load("Level036", () => build("button"));
+        roll();
+        wait(0.5f);
+        tap(desk);
+        wait(0.5f);
+        Assert.True(ball.transform.localPosition == new Vector3(1.6f, 0));
+    }
 }
 
 public class Room037Tests : BallRoom

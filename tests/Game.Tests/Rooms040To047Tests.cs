@@ -214,6 +214,17 @@ public class Room042Tests : Play
         Assert.True(cells[1].GetComponent<Level042Cell>().isBusy);
         Assert.False(c.screenCollider.activeSelf);
     }
+
+    [Fact]
+    public void aShapeThatLeftACellDoesNotFreeItWhenTakenSince()
+    {
+        load("Level042", build);
+        drop(figures[0], 1);
+        Host.trigger(figures[0].transform.GetChild(0).gameObject, cells[2], false); // on its way back
+        drop(figures[1], 1);
+        drop(figures[0], 3);
+        Assert.True(cells[2].GetComponent<Level042Cell>().isBusy);
+    }
 }
 
 public class Room043Tests : Play

@@ -82,6 +82,19 @@ public class Room048Tests : Play
         wait(0.3f);
         Assert.True(door.isOpen);
     }
+
+    [Fact]
+    public void aSlotKeepsTheCircleThatCameInWhileItsTwinLeft()
+    {
+        load("Level048", build);
+        settle();
+        var twin = touchable("blue_circle2", 0, 1);
+        Host.trigger(twin, slots[1]);
+        press();
+        Host.trigger(twin, slots[1], false); // turned out as the other came in
+        wait(0.5f);
+        Assert.True(controller.bigCollider.activeSelf);
+    }
 }
 
 public class Room049Tests : Play
@@ -376,6 +389,28 @@ public class Room052Tests : Play
         Assert.True(controller.screenCollider.activeSelf);
         Assert.False(controller.isFinish);
     }
+
+    [Fact]
+    public void aWrongColourOnTheLastArrowRestarts()
+    {
+        load("Level052", build);
+        fire(a => segments.First(s => a.name.Contains(s.name)));
+        fire(a => segments.First(s => !a.name.Contains(s.name)));
+        wait(2.4f);
+        Assert.False(door.isOpen);
+        Assert.Equal(1, controller.ballIndex);
+    }
+
+    [Fact]
+    public void theLastArrowOnAStuckArrowRestartsWithThatArrowHittableAgain()
+    {
+        load("Level052", build);
+        var part = fire(a => segments.First(s => a.name.Contains(s.name))).transform.Find("arrow_part").gameObject;
+        fire(a => part);
+        wait(2.4f);
+        Assert.False(door.isOpen);
+        Assert.True(part.GetComponent<BoxCollider2D>().enabled);
+    }
 }
 
 public class Room058Tests : Play
@@ -469,6 +504,24 @@ public class Room059Tests : Play
         Assert.False(door.isOpen);
         wait(0.2f);
         Assert.True(door.isOpen);
+    }
+
+    [Fact]
+    public void aCircleDroppedOnAnEmptySpotGoesHomeThoughAnotherCrossedIt()
+    {
+        load("Level059", build);
+        GameObject seven = controller.arrObj[0].gameObject, two = controller.arrObj[1].gameObject, six = controller.arrObj[2].gameObject;
+        Vector3 at2 = two.transform.position;
+        press(screen(seven));
+        Host.trigger(seven, two); // dragged over the 2 on its way to the 6
+        Host.setMouse(screen(six), true);
+        Host.frame();
+        Host.trigger(seven, six);
+        release(screen(six));
+        wait(0.6f);
+        drag(screen(two), screen(new Vector3(0, 3)));
+        wait(0.3f);
+        Assert.Equal(at2, two.transform.position);
     }
 }
 

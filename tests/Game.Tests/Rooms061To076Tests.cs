@@ -74,6 +74,16 @@ public class Room061Tests : Play
         Assert.Equal(Level061Cell.pointColr.grey, cells[1, 1].GetComponent<Level061Cell>().currentColor);
         Assert.Equal(1, controller.errorAudio.playCount);
     }
+
+    [Fact]
+    public void aFinishedColourRunOnOverAnotherKeepsBoth()
+    {
+        load("Level061", build);
+        stroke(cells[1, 0], cells[1, 1], cells[1, 2]);
+        stroke(cells[0, 0], cells[0, 1], cells[0, 2], cells[1, 2]);
+        Assert.True(controller.completeGreen && controller.completeRed);
+        Assert.Equal(0, controller.errorAudio.playCount);
+    }
 }
 
 public class Room065Tests : Play
@@ -134,6 +144,24 @@ public class Room065Tests : Play
         place(objects[0], new Vector3(2.5f, -2));
         Assert.True(objects[0].isStartPos);
         Assert.True(objects[0].transform.position == new Vector3(-1, -3.5f));
+    }
+
+    [Fact]
+    public void anObjectOverItsSpotSnapsThereAfterBrushingAnother()
+    {
+        load("Level065", build);
+        var spot = touchable("spot01", -1, 1);
+        var o = objects[0].gameObject;
+        press(screen(o));
+        Host.setMouse(screen(spot), true);
+        Host.frame();
+        Host.trigger(o, desk);
+        Host.trigger(o, spot);
+        Host.trigger(o, objects[1].gameObject);
+        Host.trigger(o, objects[1].gameObject, false);
+        release(screen(spot));
+        wait(0.3f);
+        Assert.True(o.transform.position == spot.transform.position);
     }
 }
 
