@@ -20,6 +20,7 @@ public class Level007Katana : MonoBehaviour
     void OnTouchDown(Vector2 pos)
     {
         touchDownPos = pos;
+        touchDragPos = pos;
     }
     void OnTouchDrag(Vector2 pos)
     {

@@ -509,6 +509,28 @@ public class Room007Tests : Play
         Assert.True(door.isOpen);
         Assert.True(new[] { room.netPart1, room.netPart2, room.netPart3 }.All(p => p.transform.position.y == -4));
     }
+
+    [Fact]
+    public void tapsAfterASwipeAreNoSwipes()
+    {
+        GameObject katana = null, pol = null;
+        load("Level007", () =>
+        {
+            frameObjects();
+            var inventory = make("Inventory", 0, -4);
+            add<Inventory>(inventory).getEntity = new[] { add<InventorySlot>(make("slot", -2, -4, inventory)) };
+            katana = touchable("katana", 1, 2);
+            add<Animator>(katana).enabled = false;
+            add<Entity>(katana).isPickUp = false;
+            var script = add<Level007Katana>(katana);
+            script.swipeAudio = add<AudioSource>(katana);
+            script.pol = pol = make("pol", 0, -1);
+        });
+        drag(screen(katana), screen(katana) + new Vector2(100, 0));
+        for (int i = 0; i < 3; i++) tap(katana);
+        wait(0.25f);
+        Assert.True(pol.activeSelf);
+    }
 }
 
 public class Room008Tests : Play
