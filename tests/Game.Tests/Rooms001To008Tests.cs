@@ -463,33 +463,35 @@ public class Room006Tests : Play
 public class Room007Tests : Play
 {
     Exit door;
+    Level007Controller room;
+    GameObject katana, pol;
+
+    void build()
+    {
+        frameObjects();
+        door = exit();
+        var items = make("Items");
+        room = add<Level007Controller>(items);
+        add<AudioSource>(items);
+        room.magicAudio = add<AudioSource>(items);
+        var inventory = make("Inventory", 0, -4);
+        add<Inventory>(inventory).getEntity = new[] { add<InventorySlot>(make("slot", -2, -4, inventory)) };
+        add<AudioSource>(room.netPart1 = make("net1", 0, 1));
+        room.netPart2 = make("net2", 0, 1.5f);
+        room.netPart3 = make("net3", 0, 2);
+        katana = touchable("katana", 1, 2);
+        add<AudioSource>(katana);
+        add<Animator>(katana).enabled = false;
+        add<Entity>(katana).isPickUp = false;
+        var script = add<Level007Katana>(katana);
+        script.swipeAudio = add<AudioSource>(katana);
+        script.pol = pol = make("pol", 0, -1);
+    }
 
     [Fact]
     public void fourSwipesDropTheKatanaThatCutsTheNetThreeTimes()
     {
-        Level007Controller room = null;
-        GameObject katana = null, pol = null;
-        load("Level007", () =>
-        {
-            frameObjects();
-            door = exit();
-            var items = make("Items");
-            room = add<Level007Controller>(items);
-            add<AudioSource>(items);
-            room.magicAudio = add<AudioSource>(items);
-            var inventory = make("Inventory", 0, -4);
-            add<Inventory>(inventory).getEntity = new[] { add<InventorySlot>(make("slot", -2, -4, inventory)) };
-            add<AudioSource>(room.netPart1 = make("net1", 0, 1));
-            room.netPart2 = make("net2", 0, 1.5f);
-            room.netPart3 = make("net3", 0, 2);
-            katana = touchable("katana", 1, 2);
-            add<AudioSource>(katana);
-            add<Animator>(katana).enabled = false;
-            add<Entity>(katana).isPickUp = false;
-            var script = add<Level007Katana>(katana);
-            script.swipeAudio = add<AudioSource>(katana);
-            script.pol = pol = make("pol", 0, -1);
-        });
+        load("Level007", build);
         tap(katana);
         Assert.Null(GameObject.Find("slot").GetComponent<InventorySlot>().get());
         for (int i = 0; i < 4; i++) drag(screen(katana), screen(katana) + new Vector2(100, 0));
@@ -513,19 +515,7 @@ public class Room007Tests : Play
     [Fact]
     public void tapsAfterASwipeAreNoSwipes()
     {
-        GameObject katana = null, pol = null;
-        load("Level007", () =>
-        {
-            frameObjects();
-            var inventory = make("Inventory", 0, -4);
-            add<Inventory>(inventory).getEntity = new[] { add<InventorySlot>(make("slot", -2, -4, inventory)) };
-            katana = touchable("katana", 1, 2);
-            add<Animator>(katana).enabled = false;
-            add<Entity>(katana).isPickUp = false;
-            var script = add<Level007Katana>(katana);
-            script.swipeAudio = add<AudioSource>(katana);
-            script.pol = pol = make("pol", 0, -1);
-        });
+        load("Level007", build);
         drag(screen(katana), screen(katana) + new Vector2(100, 0));
         for (int i = 0; i < 3; i++) tap(katana);
         wait(0.25f);
